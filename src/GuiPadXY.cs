@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class GuiPadXY : GuiButton {
+	public void StartMe(float size) { StartMe(); }
+}

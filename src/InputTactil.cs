@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class InputTactil : MonoBehaviour {
+	public void StartMe() { }
+	public void UpdateMe(PlayerMove move) { }
+}
