@@ -1,4 +1,5 @@
 using UnityEngine;
 
-public class GuiSteerWheel : GuiButton {
+//steer is axis.x, the offset from the centre
+public class GuiSteerWheel : GuiPad {
 }

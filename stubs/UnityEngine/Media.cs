@@ -30,6 +30,12 @@ namespace UnityEngine {
 		public Color[] GetPixels() => (Color[])pixels.Clone();
 		public void SetPixels(Color[] colors) => pixels = (Color[])colors.Clone();
 		public void Apply() { }
+		public bool Reinitialize(int width, int height) {
+			this.width = width;
+			this.height = height;
+			pixels = Enumerable.Repeat(Color.white, width * height).ToArray();
+			return true;
+		}
 
 		public byte[] EncodeToJPG(int quality = 75) {
 			byte[] rgba = new byte[width * height * 4];

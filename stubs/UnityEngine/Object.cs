@@ -232,33 +232,42 @@ namespace UnityEngine {
 		internal System.Collections.IEnumerator routine;
 	}
 
-	//world position and rotation are kept as given; a parent does not move its children
+	//position and rotation follow the parent (scale is not applied)
 	public class Transform : Component {
 		internal readonly List<Transform> children = new List<Transform>();
 		Transform parentTransform;
-		public Vector3 position;
-		public Quaternion rotation = Quaternion.identity;
+		public Vector3 localPosition;
+		public Quaternion localRotation = Quaternion.identity;
 		public Vector3 localScale = Vector3.one;
-		public Vector3 localPosition { get => position; set => position = value; }
+		public Vector3 position {
+			get => parentTransform == null ? localPosition : parentTransform.position + parentTransform.rotation * localPosition;
+			set => localPosition = parentTransform == null ? value : Quaternion.Inverse(parentTransform.rotation) * (value - parentTransform.position);
+		}
+		public Quaternion rotation {
+			get => parentTransform == null ? localRotation : parentTransform.rotation * localRotation;
+			set => localRotation = parentTransform == null ? value : Quaternion.Inverse(parentTransform.rotation) * value;
+		}
 		public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
 		public Vector3 forward => rotation * Vector3.forward;
-		public Vector3 right => rotation * Vector3.right;
 		public Transform parent { get => parentTransform; set => SetParent(value, true); }
 		public int childCount => children.Count;
 		public Transform GetChild(int i) => children[i];
-		public Transform Find(string n) => children.FirstOrDefault(c => c.name == n);
 		public void SetParent(Transform p, bool worldPositionStays = true) {
+			Vector3 pos = position;
+			Quaternion rot = rotation;
 			parentTransform?.children.Remove(this);
 			parentTransform = p;
 			p?.children.Add(this);
+			if (worldPositionStays) {
+				position = pos;
+				rotation = rot;
+			}
 			EngineLoop.Refresh(gameObject);
 		}
 		public void LookAt(Vector3 worldPosition) => rotation = Quaternion.LookRotation(worldPosition - position);
-		public void Translate(Vector3 v) => position += rotation * v;
-		public void Rotate(float x, float y, float z) => rotation = rotation * Quaternion.Euler(x, y, z);
 		internal void CopyFrom(Transform t) {
-			position = t.position;
-			rotation = t.rotation;
+			localPosition = t.localPosition;
+			localRotation = t.localRotation;
 			localScale = t.localScale;
 			if (this is RectTransform r && t is RectTransform s) {
 				r.sizeDelta = s.sizeDelta;
