@@ -114,9 +114,10 @@ public class Game {
 		string[] who = target.Substring(0, dot).Split('@');
 		string method = target.Substring(dot + 1);
 		int n = who.Length > 1 ? int.Parse(who[1]) : 0;
-		MonoBehaviour script = EngineLoop.Objects.Where(g => g.activeInHierarchy)
+		//a button may call a script on a hidden object: shown ones first
+		MonoBehaviour script = EngineLoop.Objects.OrderBy(g => !g.activeInHierarchy)
 			.SelectMany(g => g.GetComponents<MonoBehaviour>().Where(m => (g.name == who[0] || m.GetType().Name == who[0]) && m.GetType().GetMethod(method) != null))
-			.Skip(n).FirstOrDefault() ?? throw new InvalidOperationException("no active " + who[0] + " with " + method);
+			.Skip(n).FirstOrDefault() ?? throw new InvalidOperationException("no " + who[0] + " with " + method);
 		var m = script.GetType().GetMethod(method);
 		object[] args = m.GetParameters().Select(p => Convert.ChangeType(argument, p.ParameterType, CultureInfo.InvariantCulture)).ToArray();
 		EventSystem.current.currentSelectedGameObject = script.gameObject;

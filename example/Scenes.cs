@@ -20,6 +20,9 @@ public static class Scenes {
 		["BtGo"] = "CanvasLoading", ["BtLoading"] = "CanvasLoading", ["BtHome"] = "CanvasLoading", ["BtPleasewait"] = "CanvasLoading",
 		["txtLoading"] = "CanvasLoading", ["textLDBestTime"] = "CanvasLoading", ["textLDBestCP"] = "CanvasLoading", ["textLDCoins"] = "CanvasLoading",
 		["textLDRespawn"] = "CanvasLoading", ["textLDLeaderboard"] = "CanvasLoading", ["txtLDInOneGO"] = "CanvasLoading", ["txtLDWorldRank"] = "CanvasLoading", ["txtTips"] = "CanvasLoading",
+		["goSpecialCar"] = "goSpecialReward", ["goSpecialTexture"] = "goSpecialReward", ["specialTextNext"] = "goSpecialReward",
+		["goImageAdd"] = "goLeaderboardHighScore", ["imgLeaderboardHighscore"] = "goLeaderboardHighScore",
+		["btLeaderboardHighscore"] = "goLeaderboardHighScore", ["textLeaderboardMsg"] = "goLeaderboardHighScore",
 		["btYes"] = "goBox", ["btNo"] = "goBox",
 		["textQuality"] = "PauseUI", ["textControl"] = "PauseUI", ["btRetryingMission"] = "PauseUI", ["imgCtrlButton"] = "PauseUI",
 		["imgCtrlWheel"] = "PauseUI", ["imgCtrlGyro"] = "PauseUI", ["optLefthand"] = "PauseUI", ["sliderQuality"] = "PauseUI",
@@ -174,13 +177,15 @@ public static class Scenes {
 			cp.hideObjects = new[] { Go("CP" + i + "Gate", go.transform) };
 			cp.hideObjectsPersistOneMoreCP = new[] { Go("CP" + i + "Arrow", go.transform) };
 			smash.allCheckpoint[i - 1] = cp;
-			smash.allAddCP[i - 1] = Prefab(Go("addCP" + i));
+			smash.allAddCP[i - 1] = Go("addCP" + i);
 		}
+		//one bonus of each kind, in the part of the course after checkpoints 1 and 2
+		Go("BonusTime", smash.allAddCP[0].transform).AddComponent<BonusSmash>();
+		Go("BonusNos", smash.allAddCP[1].transform).AddComponent<BonusSmash>().Nos = true;
+		smash.allAddCP = smash.allAddCP.Select(Prefab).ToArray();
 		smash.animBarrier = Go("Barrier").AddComponent<Animator>();
 		smash.colisionStart = Go("StartCollision");
 		Go("StartGate", null, true, 0, new Vector3(0, 0, 20)).AddComponent<StartRaceTrigger>();
-		Go("BonusTime").AddComponent<BonusSmash>();
-		Go("BonusNos").AddComponent<BonusSmash>().Nos = true;
 		Go("Door").AddComponent<OpenDoor>();
 		Go("SignNosWarn").AddComponent<SignNosWarn>();
 		Go("ResetScene").AddComponent<RCC_ResetScene>();
@@ -304,7 +309,8 @@ public static class Scenes {
 					} else if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) {
 						f.SetValue(script, Activator.CreateInstance(t));
 					} else if (t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t)) {
-						Transform parent = screenOf.TryGetValue(f.Name, out string screen) ? EngineLoop.Objects.Concat(Tree(Root(owner))).First(g => g.name == screen).transform : owner.transform;
+						screenOf.TryGetValue(f.Name, out string screen);
+						Transform parent = EngineLoop.Objects.Concat(Tree(Root(owner))).FirstOrDefault(g => g.name == screen)?.transform ?? owner.transform;
 						GameObject go = Go(f.Name, parent);
 						if (t == typeof(GameObject)) {
 							go.AddComponent<Canvas>();

@@ -16,11 +16,11 @@ public class CheckpointTime : MonoBehaviour {
 
 	public void SetDeltaTime(float delta) {
 		//behind the best time in red, ahead in green
-		if (delta > 0) {
+		if (delta >= 0) {
 			textDelta.text = "+" + delta.ToString("F2");
 			textDelta.color = Color.red;
 		} else {
-			textDelta.text = "-" + (-delta).ToString("F2");
+			textDelta.text = (-delta).ToString("-0.00");
 			textDelta.color = Color.green;
 		}
 	}

@@ -25,10 +25,15 @@ public class PlayerCharacter : MonoBehaviour {
 	}
 
 	void Update() {
-		//get in as soon as controls are shown
-		if (interaction.ForceGetInCar && Config.Step == 5) {
-			interaction.ForceGetInCar = false;
-			InputInteraction(true);
+		if (Config.Step == 5) {
+			if (interaction.ForceGetInCar) {
+				//get in as soon as controls are shown
+				interaction.ForceGetInCar = false;
+				InputInteraction(true);
+			} else if (inCar) {
+				//driving
+				Config.Step = 1;
+			}
 		}
 		if (inCar) {
 			transform.position = Config.MyPlayer.transform.position;
@@ -46,7 +51,6 @@ public class PlayerCharacter : MonoBehaviour {
 	void GetInCar() {
 		inCar = true;
 		Camera.main.GetComponent<CameraMove>().ChangeControlFocus(Config.PlayerControlEnum.Car, false);
-		Config.Step = 1;
 		Config.AllControl.SetActive(true);
 		Config.MyManageDialog.GetInOutCarUI(2);
 	}
