@@ -126,7 +126,8 @@ public class Game {
 
 	//what the screen shows: scene, shown screens and panels, texts, music playing
 	public string Show() {
-		var s = new StringBuilder("scene " + SceneManager.GetActiveScene().name + ", step " + Config.Step + ", control " + Config.PlayerControl + ", coins " + Config.COINS + "\n");
+		var s = new StringBuilder("scene " + SceneManager.GetActiveScene().name + ", step " + Config.Step + ", control " + Config.PlayerControl + ", coins " + Config.COINS
+			+ (Config.MyCharacterGO ? ", character at " + Config.MyCharacterGO.transform.position : "") + "\n");
 		List<GameObject> shown = EngineLoop.Objects.Where(g => g.activeInHierarchy).ToList();
 		s.Append("shown: " + string.Join(", ", shown.Where(g => g.GetComponent<Canvas>()).Select(g => g.name)) + "\n");
 		foreach (GameObject g in shown) {

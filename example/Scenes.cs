@@ -70,7 +70,7 @@ public static class Scenes {
 		garage.CanvasDailyBonus = Screen("CanvasDailyBonus", canvas, false).AddComponent<DailyBonus>();
 		garage.CanvasBuy = Screen("CanvasBuy", canvas, false);
 		garage.CanvasBuy.AddComponent<BuyGui>();
-		garage.textToast = Toast(canvas);
+		garage.textToast = Toast(canvas).GetComponentInChildren<Text>();
 		//reset of the saved progress behind a confirm box
 		ConfirmClickButton reset = Go("ResetProgress", garage.CanvasMenu.transform).AddComponent<ConfirmClickButton>();
 		reset.onLongClick = new UnityEngine.Events.UnityEvent();
@@ -121,7 +121,7 @@ public static class Scenes {
 	static void FreeFlight() {
 		Common();
 		Transform canvas = Go("Canvas").AddComponent<Canvas>().transform;
-		Toast(canvas);
+		Toast(canvas).AddComponent<Toast>();
 		//the car and where the character gets in
 		GameObject car = Go("Car", null, true, 8);
 		PlayerCar player = car.AddComponent<PlayerCar>();
@@ -225,11 +225,10 @@ public static class Scenes {
 		return go.AddComponent<T>();
 	}
 
-	static Text Toast(Transform canvas) {
+	static GameObject Toast(Transform canvas) {
 		GameObject toast = Screen("Toast", canvas);
-		Text text = Go("textToast", toast.transform).AddComponent<Text>();
-		toast.AddComponent<Toast>();
-		return text;
+		Go("textToast", toast.transform).AddComponent<Text>();
+		return toast;
 	}
 
 	static T[] Items<T>(string name, Transform parent, int[] prices, Action<T, int, int> set) where T : Component {
