@@ -12,7 +12,7 @@ using UnityEngine.UI;
 
 public class Game {
 	public const float Step = 0.05f;
-	public const string Help = "commands: key <Key> | hold <Key> <seconds> | mouse <x> <y> | mousedown | mouseup | touch <finger> <x> <y> <began|moved|ended>"
+	public const string Help = "commands: key <Key> | hold <Key>[+<Key>] <seconds> | mouse <x> <y> | mousedown | mouseup | touch <finger> <x> <y> <began|moved|ended>"
 		+ " | click <Object or Script>[@n].<Method> [argument] | set <Object> <value> | meet <A> <B> | part <A> <B> | wait <seconds> | show | prefs";
 
 	public Game(string scene, string dataPath, bool android) {
@@ -40,9 +40,10 @@ public class Game {
 				Input.SetKey(Key(w[1]), false);
 				break;
 			case "hold":
-				Input.SetKey(Key(w[1]), true);
+				//keys held together: W+Space
+				Array.ForEach(w[1].Split('+'), k => Input.SetKey(Key(k), true));
 				Wait(Number(w[2]));
-				Input.SetKey(Key(w[1]), false);
+				Array.ForEach(w[1].Split('+'), k => Input.SetKey(Key(k), false));
 				break;
 			case "mouse":
 				Input.mousePosition = new Vector3(Number(w[1]), Number(w[2]), 0);
@@ -133,6 +134,9 @@ public class Game {
 		foreach (GameObject g in shown) {
 			foreach (Text t in g.GetComponents<Text>().Where(t => t.text != "")) {
 				s.Append("text " + g.name + ": " + t.text.Replace("\n", " / ") + "\n");
+			}
+			foreach (Image i in g.GetComponents<Image>().Where(i => i.fillAmount < 1)) {
+				s.Append("fill " + g.name + ": " + i.fillAmount.ToString("F2", CultureInfo.InvariantCulture) + "\n");
 			}
 			foreach (AudioSource a in g.GetComponents<AudioSource>().Where(a => a.isPlaying && a.clip)) {
 				s.Append("playing " + a.clip.name + (AudioListener.pause ? " (paused)" : "") + "\n");

@@ -310,7 +310,8 @@ public static class Scenes {
 					} else if (t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t)) {
 						screenOf.TryGetValue(f.Name, out string screen);
 						Transform parent = EngineLoop.Objects.Concat(Tree(Root(owner))).FirstOrDefault(g => g.name == screen)?.transform ?? owner.transform;
-						GameObject go = Go(f.Name, parent);
+						//a point of the world stands on its own, not under the object that moves to it
+						GameObject go = Go(f.Name, t == typeof(Transform) ? null : parent);
 						if (t == typeof(GameObject)) {
 							go.AddComponent<Canvas>();
 						}

@@ -8,10 +8,20 @@ public class ColorPickerBySliders : MonoBehaviour
 	public Slider greenSlider;
 	public Slider blueSlider;
 
+	void Start ()
+	{
+		color = new Color (redSlider.value, greenSlider.value, blueSlider.value);
+	}
+
 	public void Update ()
 	{
 		// Slider values are used directly as channels; alpha is 1.
-		color = new Color (redSlider.value, greenSlider.value, blueSlider.value);
+		Color c = new Color (redSlider.value, greenSlider.value, blueSlider.value);
+		//a moved slider gives its colour to the brush
+		if (c != color) {
+			color = c;
+			Config.MyGarage.myPainter.SetColorPick (color);
+		}
 	}
 
 }

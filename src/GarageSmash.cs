@@ -369,7 +369,7 @@ public class GarageSmash : MonoBehaviour {
 		if (CalculUnlockTime) {
 			tmpCountSec += Time.deltaTime;
 			if (tmpCountSec >= 1) {
-				tmpCountSec = (1-tmpCountSec);
+				tmpCountSec -= 1;
 				TimeLeft --;
 			}
 			TimeSpan timeLeft = TimeSpan.FromSeconds(TimeLeft);

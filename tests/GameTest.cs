@@ -18,7 +18,7 @@ public abstract class GameTest : IDisposable {
 
 	//runs the commands and returns what they printed, then what the screen shows
 	protected string Play(params string[] lines) {
-		return string.Join("\n", lines.Select(game.Run).Where(o => o != "").Append(game.Show()));
+		return string.Join("\n", lines.Select(game.Run).Where(o => o != "").ToList().Append(game.Show()));
 	}
 
 	public void Dispose() {
