@@ -126,7 +126,6 @@ namespace UnityEngine {
 
 		//one frame of dt seconds
 		public static void Frame(float dt) {
-			Time.unscaledDeltaTime = dt;
 			Time.deltaTime = dt * Time.timeScale;
 			Time.time += Time.deltaTime;
 			foreach (MonoBehaviour mb in Behaviours().Where(b => b.live && !b.started)) {

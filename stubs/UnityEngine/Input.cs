@@ -6,7 +6,7 @@ using System.IO;
 using System.Linq;
 
 namespace UnityEngine {
-	public enum KeyCode { None, Escape, Return, Space, LeftShift, UpArrow, DownArrow, LeftArrow, RightArrow, A, D, E, F, R, S, W, Z, Q }
+	public enum KeyCode { None, Escape, Space, LeftShift, UpArrow, DownArrow, LeftArrow, RightArrow, A, D, R, S, W }
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 	public enum RuntimePlatform { LinuxPlayer, WindowsPlayer, OSXPlayer, Android, IPhonePlayer }
 
@@ -32,7 +32,6 @@ namespace UnityEngine {
 		public static bool GetMouseButtonUp(int b) => mouseUp[b];
 		public static int touchCount => touchList.Count;
 		public static Touch GetTouch(int i) => touchList[i];
-		public static Touch[] touches => touchList.ToArray();
 
 		public static void SetKey(KeyCode k, bool pressed) {
 			if (pressed && held.Add(k)) {
@@ -72,7 +71,6 @@ namespace UnityEngine {
 
 	public static class Time {
 		public static float deltaTime;
-		public static float unscaledDeltaTime;
 		public static float time;
 		public static float timeScale = 1f;
 	}

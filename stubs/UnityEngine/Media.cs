@@ -72,11 +72,6 @@ namespace UnityEngine {
 	public class Material : Object {
 		readonly Dictionary<string, Texture> textures = new Dictionary<string, Texture>();
 		public Color color = Color.white;
-		public Material() { }
-		public Material(Material source) {
-			color = source.color;
-			textures = new Dictionary<string, Texture>(source.textures);
-		}
 		public Texture mainTexture { get => GetTexture("_MainTex"); set => SetTexture("_MainTex", value); }
 		public void SetTexture(string propertyName, Texture value) => textures[propertyName] = value;
 		public Texture GetTexture(string propertyName) => textures.TryGetValue(propertyName, out Texture t) ? t : null;
@@ -92,9 +87,7 @@ namespace UnityEngine {
 
 	public class AudioSource : Behaviour {
 		public AudioClip clip;
-		public float volume = 1f;
 		public float time;
-		public bool loop;
 		public bool isPlaying { get; private set; }
 		public void Play() => isPlaying = true;
 		public void PlayDelayed(float delay) => isPlaying = true;
@@ -134,7 +127,6 @@ namespace UnityEngine {
 
 	public class Collider : Component {
 		public bool enabled = true;
-		public bool isTrigger;
 	}
 
 	public struct Ray {

@@ -215,7 +215,6 @@ namespace UnityEngine {
 		public void Invoke(string methodName, float time) => EngineLoop.Schedule(this, methodName, time, () => EngineLoop.Call(this, methodName));
 		public void CancelInvoke() => EngineLoop.timers.RemoveAll(t => t.owner == this);
 		public void CancelInvoke(string methodName) => EngineLoop.timers.RemoveAll(t => t.owner == this && t.method == methodName);
-		public bool IsInvoking(string methodName) => EngineLoop.timers.Any(t => t.owner == this && t.method == methodName);
 		public Coroutine StartCoroutine(string methodName) => StartCoroutine((System.Collections.IEnumerator)EngineLoop.Call(this, methodName));
 		public Coroutine StartCoroutine(System.Collections.IEnumerator routine) {
 			var co = new Coroutine { owner = this, routine = routine };
@@ -224,7 +223,6 @@ namespace UnityEngine {
 			}
 			return co;
 		}
-		public void StopAllCoroutines() => EngineLoop.coroutines.RemoveAll(c => c.owner == this);
 	}
 
 	public class Coroutine {
@@ -238,7 +236,6 @@ namespace UnityEngine {
 		Transform parentTransform;
 		public Vector3 localPosition;
 		public Quaternion localRotation = Quaternion.identity;
-		public Vector3 localScale = Vector3.one;
 		public Vector3 position {
 			get => parentTransform == null ? localPosition : parentTransform.position + parentTransform.rotation * localPosition;
 			set => localPosition = parentTransform == null ? value : Quaternion.Inverse(parentTransform.rotation) * (value - parentTransform.position);
@@ -268,7 +265,6 @@ namespace UnityEngine {
 		internal void CopyFrom(Transform t) {
 			localPosition = t.localPosition;
 			localRotation = t.localRotation;
-			localScale = t.localScale;
 			if (this is RectTransform r && t is RectTransform s) {
 				r.sizeDelta = s.sizeDelta;
 			}

@@ -7,7 +7,6 @@ namespace UnityEngine {
 		//Unity stops at 0.9 while the scene waits for activation
 		public float progress = 0.9f;
 		public bool allowSceneActivation = true;
-		public bool isDone;
 	}
 }
 
@@ -37,7 +36,6 @@ namespace UnityEngine.SceneManagement {
 			string next = pending;
 			if (next == null && pendingAsync != null && pendingAsync.allowSceneActivation) {
 				next = pendingAsync.sceneName;
-				pendingAsync.isDone = true;
 				pendingAsync.progress = 1f;
 			}
 			if (next != null) {

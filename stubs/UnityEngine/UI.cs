@@ -8,7 +8,6 @@ namespace UnityEngine.Events {
 	public class UnityEvent {
 		readonly List<UnityAction> calls = new List<UnityAction>();
 		public void AddListener(UnityAction call) => calls.Add(call);
-		public void RemoveAllListeners() => calls.Clear();
 		public void Invoke() => Array.ForEach(calls.ToArray(), c => c());
 	}
 }
@@ -17,7 +16,6 @@ namespace UnityEngine.EventSystems {
 	public class EventSystem : MonoBehaviour {
 		public static EventSystem current { get; private set; }
 		public GameObject currentSelectedGameObject;
-		public void SetSelectedGameObject(GameObject selected) => currentSelectedGameObject = selected;
 		void OnEnable() => current = this;
 		void OnDisable() {
 			if (current == this) {
