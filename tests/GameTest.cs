@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using UnityEngine;
 using UnityEngine.Purchasing;
 using Xunit;
 
@@ -14,6 +15,21 @@ public abstract class GameTest : IDisposable {
 
 	protected Game Start(string scene = "Garage", bool android = false) {
 		return game = new Game(scene, data, android);
+	}
+
+	//progress saved by an earlier run: key, value, key, value...
+	protected void Saved(params object[] prefs) {
+		Application.persistentDataPath = data;
+		for (int i = 0; i < prefs.Length; i += 2) {
+			string key = (string)prefs[i];
+			if (prefs[i + 1] is int n) {
+				PlayerPrefs.SetInt(key, n);
+			} else if (prefs[i + 1] is float f) {
+				PlayerPrefs.SetFloat(key, f);
+			} else {
+				PlayerPrefs.SetString(key, (string)prefs[i + 1]);
+			}
+		}
 	}
 
 	//runs the commands and returns what they printed, then what the screen shows

@@ -11,17 +11,7 @@ public class GarageTests : GameTest {
 
 	//saved progress in the data folder, then the garage opens
 	Game StartWith(params object[] prefs) {
-		Application.persistentDataPath = data;
-		for (int i = 0; i < prefs.Length; i += 2) {
-			string key = (string)prefs[i];
-			if (prefs[i + 1] is int n) {
-				PlayerPrefs.SetInt(key, n);
-			} else if (prefs[i + 1] is float f) {
-				PlayerPrefs.SetFloat(key, f);
-			} else {
-				PlayerPrefs.SetString(key, (string)prefs[i + 1]);
-			}
-		}
+		Saved(prefs);
 		return Start();
 	}
 

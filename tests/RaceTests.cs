@@ -9,16 +9,6 @@ public class RaceTests : GameTest {
 	static LostGui Lost => Config.MyManageDialog.myLostGui;
 	static RCC_CarControllerV3 Car => Config.MyPlayer.RCCController;
 
-	//progress saved by an earlier run
-	void Saved(string key, object value) {
-		Application.persistentDataPath = data;
-		if (value is float f) {
-			PlayerPrefs.SetFloat(key, f);
-		} else {
-			PlayerPrefs.SetInt(key, (int)value);
-		}
-	}
-
 	//in the car, through the start gate, the clock at 0
 	string Race(bool android, params string[] lines) {
 		Start("FreeFlight", android);
