@@ -20,6 +20,7 @@ public class Game {
 		Application.platform = android ? RuntimePlatform.Android : RuntimePlatform.LinuxPlayer;
 		Time.timeScale = 1;
 		AudioListener.pause = false;
+		Input.ResetInputAxes();
 		Config.Load();
 		SceneManager.scenesInBuild = new[] { "Menu", "Garage", "FreeFlight" };
 		SceneManager.builder = Scenes.Build;
@@ -57,10 +58,17 @@ public class Game {
 				Input.SetMouseButton(0, w[0] == "mousedown");
 				break;
 			case "touch":
-				Input.SetTouch(int.Parse(w[1]), new Vector2(Number(w[2]), Number(w[3])), (TouchPhase)Enum.Parse(typeof(TouchPhase), w[4], true));
+				var phase = (TouchPhase)Enum.Parse(typeof(TouchPhase), w[4], true);
+				//a finger put down outside any button deselects too
+				if (phase == TouchPhase.Began) {
+					EventSystem.current.currentSelectedGameObject = null;
+				}
+				Input.SetTouch(int.Parse(w[1]), new Vector2(Number(w[2]), Number(w[3])), phase);
 				break;
 			case "click":
-				Click(w[1], w.Length > 2 ? string.Join(" ", w.Skip(2)) : null);
+				if (!Click(w[1], w.Length > 2 ? string.Join(" ", w.Skip(2)) : null)) {
+					return "no shown button calls " + string.Join(" ", w.Skip(1));
+				}
 				break;
 			case "set":
 				GameObject target = Find(w[1]);
@@ -109,20 +117,24 @@ public class Game {
 		return EngineLoop.Objects.FirstOrDefault(g => g.name == name && g.activeInHierarchy) ?? throw new InvalidOperationException("no active object " + name);
 	}
 
-	//calls a method of a script as the button wired to it would; the button's object becomes the selected one
-	static void Click(string target, string argument) {
+	//presses the shown, interactable button wired to that method of a script (named by its object or its class) and that argument;
+	//the button's object becomes the selected one; false when no shown button calls it
+	static bool Click(string target, string argument) {
 		int dot = target.LastIndexOf('.');
 		string[] who = target.Substring(0, dot).Split('@');
 		string method = target.Substring(dot + 1);
 		int n = who.Length > 1 ? int.Parse(who[1]) : 0;
-		//a button may call a script on a hidden object: shown ones first
-		MonoBehaviour script = EngineLoop.Objects.OrderBy(g => !g.activeInHierarchy)
-			.SelectMany(g => g.GetComponents<MonoBehaviour>().Where(m => (g.name == who[0] || m.GetType().Name == who[0]) && m.GetType().GetMethod(method) != null))
-			.Skip(n).FirstOrDefault() ?? throw new InvalidOperationException("no " + who[0] + " with " + method);
-		var m = script.GetType().GetMethod(method);
-		object[] args = m.GetParameters().Select(p => Convert.ChangeType(argument, p.ParameterType, CultureInfo.InvariantCulture)).ToArray();
-		EventSystem.current.currentSelectedGameObject = script.gameObject;
-		m.Invoke(script, args);
+		Button button = EngineLoop.Objects.Where(g => g.activeInHierarchy).Select(g => g.GetComponent<Button>()).Where(b => b && b.interactable)
+			.Where(b => Enumerable.Range(0, b.onClick.GetPersistentEventCount()).Any(i => b.onClick.GetPersistentMethodName(i) == method
+				&& (b.onClick.GetPersistentTarget(i).name == who[0] || b.onClick.GetPersistentTarget(i).GetType().Name == who[0])
+				&& string.Equals(b.onClick.GetPersistentArgument(i), argument, StringComparison.OrdinalIgnoreCase)))
+			.Skip(n).FirstOrDefault();
+		if (!button) {
+			return false;
+		}
+		EventSystem.current.currentSelectedGameObject = button.gameObject;
+		button.onClick.Invoke();
+		return true;
 	}
 
 	//what the screen shows: scene, shown screens and panels, texts, music playing

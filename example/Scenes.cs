@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.Events;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
@@ -21,11 +22,14 @@ public static class Scenes {
 		["txtLoading"] = "CanvasLoading", ["textLDBestTime"] = "CanvasLoading", ["textLDBestCP"] = "CanvasLoading", ["textLDCoins"] = "CanvasLoading",
 		["textLDRespawn"] = "CanvasLoading", ["textLDLeaderboard"] = "CanvasLoading", ["txtLDInOneGO"] = "CanvasLoading", ["txtLDWorldRank"] = "CanvasLoading", ["txtTips"] = "CanvasLoading",
 		["goSpecialCar"] = "goSpecialReward", ["goSpecialTexture"] = "goSpecialReward", ["specialTextNext"] = "goSpecialReward",
-		["goImageAdd"] = "goLeaderboardHighScore", ["imgLeaderboardHighscore"] = "goLeaderboardHighScore",
+		["btRespawn"] = "goLost", ["goBuy"] = "goLost", ["goImageAdd"] = "goLeaderboardHighScore", ["imgLeaderboardHighscore"] = "goLeaderboardHighScore",
 		["btLeaderboardHighscore"] = "goLeaderboardHighScore", ["textLeaderboardMsg"] = "goLeaderboardHighScore",
 		["btYes"] = "goBox", ["btNo"] = "goBox",
 		["textQuality"] = "PauseUI", ["textControl"] = "PauseUI", ["btRetryingMission"] = "PauseUI", ["imgCtrlButton"] = "PauseUI",
 		["imgCtrlWheel"] = "PauseUI", ["imgCtrlGyro"] = "PauseUI", ["optLefthand"] = "PauseUI", ["sliderQuality"] = "PauseUI",
+		["mainTexture1"] = "toolTexture", ["mainTexture2"] = "toolTexture", ["mainTexture3"] = "toolTexture", ["mainTexture4"] = "toolTexture",
+		["mainTexture5"] = "toolTexture", ["mainTextureBT3"] = "toolTexture", ["mainTextureBT4"] = "toolTexture", ["mainTextureBT5"] = "toolTexture",
+		["BrushSize"] = "toolPaint", ["DecalSize"] = "toolDecal", ["DecalRotation"] = "toolDecal", ["ScrollContent"] = "toolDecal",
 	};
 
 	public static void Build(string scene) {
@@ -47,9 +51,7 @@ public static class Scenes {
 			FreeFlight();
 		} else {
 			Console.WriteLine("scene " + scene + " holds no script of this game");
-			return;
 		}
-		FillEmpty(EngineLoop.Objects);
 	}
 
 	static void Garage() {
@@ -75,6 +77,7 @@ public static class Scenes {
 		ConfirmClickButton reset = Go("ResetProgress", garage.CanvasMenu.transform).AddComponent<ConfirmClickButton>();
 		reset.onLongClick = new UnityEngine.Events.UnityEvent();
 		reset.onLongClick.AddListener(garage.OnClickResetPlayerPref);
+		Wire(reset.gameObject, reset, "OnClick");
 
 		//cars: free, priced, days to wait, finished runs
 		int[][] rules = { new[] { 0, 0, 0 }, new[] { 50, 0, 0 }, new[] { 0, 2, 0 }, new[] { 0, 0, 2 } };
@@ -102,20 +105,66 @@ public static class Scenes {
 		((RectTransform)wheel.transform).sizeDelta = new Vector2(280, 280);
 		wheel.AddComponent<Image>().sprite = Sprite.Create(ColorWheel(), new Rect(0, 0, 281, 281), new Vector2(0.5f, 0.5f), 100);
 		wheel.AddComponent<ColorPicker>().myPaintMenu = garage.myPainter;
+		Wire(wheel, wheel.GetComponent<ColorPicker>(), "OnClickDown");
 		garage.myPainter.ColorPicker = wheel;
 		Go("ColorSliders", garage.myPainter.transform).AddComponent<ColorPickerBySliders>();
 		garage.myPainter.allDecals = Textures("decal", 3).Select(t => Sprite.Create((Texture2D)t, new Rect(0, 0, t.width, t.height), new Vector2(0.5f, 0.5f), 100)).ToArray();
 		GameObject decal = Go("Decal");
 		decal.AddComponent<OneDecal>().imgDecal = decal.AddComponent<Image>();
+		Wire(decal, decal.GetComponent<OneDecal>(), "OnClickDecal");
 		garage.myPainter.DecalPrefab = Prefab(decal);
 
 		//tires, plates and music: free and priced items
 		TireMenu tires = Go("TireMenu", garage.CanvasCustomTire.transform).AddComponent<TireMenu>();
-		tires.allTires = Items<TireOne>("Tire", tires.transform, new[] { 0, 0, 30, 60 }, (o, id, price) => { o.ID = id; o.CoinNeeded = price; });
+		tires.allTires = Items<TireOne>("Tire", tires, "OnClickTire", new[] { 0, 0, 30, 60 }, (o, id, price) => { o.ID = id; o.CoinNeeded = price; });
 		PlateMenu plates = Go("PlateMenu", garage.CanvasCustomPlate.transform).AddComponent<PlateMenu>();
-		plates.allPlates = Items<PlateOne>("Plate", plates.transform, new[] { 0, 0, 40, 80 }, (o, id, price) => { o.ID = id; o.CoinNeeded = price; });
+		plates.allPlates = Items<PlateOne>("Plate", plates, "OnClickPlate", new[] { 0, 0, 40, 80 }, (o, id, price) => { o.ID = id; o.CoinNeeded = price; });
 		MusicMenu music = Go("MusicMenu", garage.CanvasCustomMusic.transform).AddComponent<MusicMenu>();
-		music.allPlates = Items<MusicOne>("Music", music.transform, new[] { 0, 0, 0, 50, 100, 150 }, (o, id, price) => { o.ID = id; o.CoinNeeded = price; });
+		music.allPlates = Items<MusicOne>("Music", music, "OnClickPlate", new[] { 0, 0, 0, 50, 100, 150 }, (o, id, price) => { o.ID = id; o.CoinNeeded = price; });
+
+		//the buttons of each screen and panel, and what they call
+		FillEmpty(EngineLoop.Objects);
+		Wire(Go("BtClose", garage.CanvasDailyBonus.transform), garage.CanvasDailyBonus, "OnClickClose");
+		Wire(Go("BtCharacter", garage.CanvasMenu.transform), garage, "OnClickCharacter");
+		Wire(Go("BtShop", garage.CanvasMenu.transform), garage, "OnClickBuyShow");
+		Wire(garage.btLeaderboard.gameObject, garage, "OnClickLeaderboard");
+		Wire(Go("BtAchievement", garage.CanvasMenu.transform), garage, "OnClickAchivement");
+		Wire(Go("BtPlay", garage.CanvasCarReady.transform), garage, "OnClickLoading");
+		Wire(Go("BtCustomize", garage.CanvasCarReady.transform), garage, "OnClickPaint");
+		Wire(Go("BtUnlock", garage.CanvasCarLockedPrice.transform), garage, "OnClickUnlock");
+		Wire(garage.BtGo, garage, "OnClickPlay");
+		Wire(garage.BtHome, garage, "OnClickPlayAbort");
+		Wire(garage.viewMoveTireBT.gameObject, garage, "OnClickTire");
+		Wire(garage.viewMovePlateBT.gameObject, garage, "OnClickPlate");
+		Wire(garage.viewMovePaintBT.gameObject, garage, "OnClickPainter");
+		Wire(garage.viewMoveMusicBT.gameObject, garage, "OnClickMusic");
+		Wire(Go("BtBack", garage.CanvasCustomize.transform), garage, "OnClickBack");
+		Wire(Go("BtBack", garage.CanvasCharacter.transform), garage, "OnClickBackCharacter");
+		for (int i = 0; i < 5; i++) {
+			Wire(Go("BtCharacter" + i, garage.CanvasCharacter.transform), garage.CanvasCharacter.GetComponent<CharacterMenu>(), "OnClickCharacter", i.ToString());
+		}
+		Wire(Go("BtClose", garage.CanvasBuy.transform), garage, "OnClickBuyHide");
+		Products(garage.CanvasBuy.GetComponent<BuyGui>());
+		Wire(reset.btYes, reset, "OnYes");
+		Wire(reset.btNo, reset, "OnNo");
+		PaintMenu paint = garage.myPainter;
+		Wire(paint.flecheLeft, paint, "OnClickSelectTool", "-1");
+		Wire(paint.flecheRight, paint, "OnClickSelectTool", "1");
+		Wire(Go("BtUndo", paint.transform), paint, "OnUndo");
+		Wire(Go("BtReset", paint.transform), paint, "ResetTexture");
+		Component[] textures = { paint.mainTexture1, paint.mainTexture2, paint.mainTextureBT3, paint.mainTextureBT4, paint.mainTextureBT5 };
+		for (int i = 0; i < textures.Length; i++) {
+			Wire(textures[i].gameObject, paint, "OnClickMainTexture", i.ToString());
+		}
+		for (int i = 0; i < garage.textureEffects.Length; i++) {
+			Wire(Go("BtEffect" + i, paint.toolRender.transform), paint, "OnCickRenderMaterial", i.ToString());
+		}
+		Wire(paint.BrushSize.gameObject, paint, "OnBrushSizeChanged");
+		Wire(paint.DecalSize.gameObject, paint, "OnDecalSizeChanged");
+		Wire(paint.DecalRotation.gameObject, paint, "OnDecalRotationChanged");
+		Wire(tires.UnlockBT, tires, "OnClickUnlockBT");
+		Wire(plates.UnlockBT, plates, "OnClickUnlockBT");
+		Wire(music.UnlockBT, music, "OnClickUnlockBT");
 	}
 
 	static void FreeFlight() {
@@ -192,6 +241,32 @@ public static class Scenes {
 		GameObject cam = Go("Main Camera");
 		cam.AddComponent<Camera>();
 		cam.AddComponent<CameraMove>();
+
+		//the buttons of each screen and panel, and what they call
+		FillEmpty(EngineLoop.Objects);
+		PauseGui pause = manage.pauseMenu;
+		LostGui lost = manage.myLostGui;
+		Wire(pause.gameObject, manage, "OnCickPauseBT");
+		Wire(manage.GetInCar, manage, "OnClickGetInCar");
+		Wire(manage.GetOutCar, manage, "OnClickGetOutCar");
+		Wire(Go("BtResume", manage.PauseUI.transform), pause, "onClick_Resume");
+		Wire(pause.btRetryingMission, pause, "onClick_Retry");
+		Wire(Go("BtGarage", manage.PauseUI.transform), pause, "onClick_Garage");
+		Wire(Go("BtHome", manage.PauseUI.transform), pause, "onClick_Home");
+		Wire(pause.imgCtrlButton.gameObject, pause, "onClick_ControlButton");
+		Wire(pause.imgCtrlWheel.gameObject, pause, "onClick_ControlWheel");
+		Wire(pause.imgCtrlGyro.gameObject, pause, "onClick_ControlGyro");
+		Wire(pause.sliderQuality.gameObject, pause, "onClick_Quality");
+		Wire(pause.optLefthand.gameObject, pause, "onClickOptionLefthand");
+		Wire(Go("BtRetry", manage.LostUI.transform), lost, "onClick_Retry");
+		Wire(lost.btRespawn.gameObject, lost, "onClick_UseRespawn");
+		Wire(Go("BtBuy", lost.goBuy.transform), lost, "OnClickBuy");
+		Wire(lost.btLeaderboardHighscore.gameObject, lost, "onClick_HisgscoreBT");
+		Wire(lost.btLeaderboardShow.gameObject, lost, "onClick_Leaderboard");
+		Wire(lost.btAchivementShow.gameObject, lost, "onClick_Achivement");
+		Wire(Go("BtClose", manage.BuyUI.transform), manage, "OnClickShowBuy", "false");
+		Products(manage.myBuyGui);
+		Wire(manage.myLoadingGui.BtGo, manage.myLoadingGui, "showLoadingMission", "false");
 	}
 
 	//services, click sound, event system, quality and controls of both scenes
@@ -231,12 +306,27 @@ public static class Scenes {
 		return toast;
 	}
 
-	static T[] Items<T>(string name, Transform parent, int[] prices, Action<T, int, int> set) where T : Component {
+	//the items of a menu, each a button calling the menu's method with its index
+	static T[] Items<T>(string name, MonoBehaviour menu, string method, int[] prices, Action<T, int, int> set) where T : Component {
 		return prices.Select((price, i) => {
-			T item = Go(name + i, parent).AddComponent<T>();
+			T item = Go(name + i, menu.transform).AddComponent<T>();
 			set(item, i, price);
+			Wire(item.gameObject, menu, method, i.ToString());
 			return item;
 		}).ToArray();
+	}
+
+	//the shop's products, one button each
+	static void Products(BuyGui shop) {
+		foreach (string product in new[] { "respawn10", "unlimitedrespawn", "noads", "unlockall" }) {
+			Wire(Go("Bt" + product, shop.transform), shop, "OnClickBuy", product);
+		}
+	}
+
+	//as the inspector wires it: a button's click, or a slider's or toggle's change, calls the script's method with the argument
+	static void Wire(GameObject go, MonoBehaviour script, string method, string argument = null) {
+		UnityEvent changed = go.GetComponent<Slider>()?.onValueChanged ?? go.GetComponent<Toggle>()?.onValueChanged;
+		(changed ?? (go.GetComponent<Button>() ?? go.AddComponent<Button>()).onClick).AddPersistentListener(script, method, argument);
 	}
 
 	public static GameObject Go(string name, Transform parent = null, bool active = true, int layer = 0, Vector3 position = default) {
@@ -292,13 +382,19 @@ public static class Scenes {
 		return tex;
 	}
 
+	//how many panels a field's placeholder stands in
+	static int Depth(string field) {
+		return screenOf.TryGetValue(field, out string screen) ? 1 + Depth(screen) : 0;
+	}
+
 	//one rule for every empty reference of a script: a blank placeholder named after the field
 	static void FillEmpty(IEnumerable<GameObject> objects) {
 		var queue = new Queue<GameObject>(objects);
 		while (queue.Count > 0) {
 			GameObject owner = queue.Dequeue();
 			foreach (MonoBehaviour script in owner.GetComponents<MonoBehaviour>().Where(m => m.GetType().Namespace == null)) {
-				foreach (FieldInfo f in script.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public)) {
+				//a panel before what stands in it, whatever the order of the fields
+				foreach (FieldInfo f in script.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public).OrderBy(f => Depth(f.Name))) {
 					Type t = f.FieldType;
 					if (f.GetValue(script) != null && !(f.GetValue(script) is UnityEngine.Object o && !o)) {
 						continue;
@@ -311,7 +407,7 @@ public static class Scenes {
 						screenOf.TryGetValue(f.Name, out string screen);
 						Transform parent = EngineLoop.Objects.Concat(Tree(Root(owner))).FirstOrDefault(g => g.name == screen)?.transform ?? owner.transform;
 						//a point of the world stands on its own, not under the object that moves to it
-						GameObject go = Go(f.Name, t == typeof(Transform) ? null : parent);
+						GameObject go = Go(f.Name, t == typeof(Transform) && screen == null ? null : parent);
 						if (t == typeof(GameObject)) {
 							go.AddComponent<Canvas>();
 						}

@@ -4,7 +4,8 @@ public class CharacterMenu : MonoBehaviour {
 
 	public Animator animDoor;
 	public AudioSource audioDoor;
-	public int SelectedCharacter;
+	//-1 until the chooser opens: nothing to save
+	public int SelectedCharacter = -1;
 
 	void OnEnable() {
 		SelectedCharacter = PlayerPrefs.GetInt("char-id", 0);
@@ -16,6 +17,9 @@ public class CharacterMenu : MonoBehaviour {
 	}
 
 	public void SetNewCharacter() {
+		if (SelectedCharacter < 0) {
+			return;
+		}
 		PlayerPrefs.SetInt("char-id", SelectedCharacter);
 		PlayerPrefs.Save();
 	}

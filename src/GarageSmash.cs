@@ -978,5 +978,8 @@ public class GarageSmash : MonoBehaviour {
 
 	public void OnClickResetPlayerPref() {
 		PlayerPrefs.DeleteAll ();
+		//game state and coins follow the cleared prefs
+		Config.Load ();
+		RefreshCoins ();
 	}
 }

@@ -32,6 +32,11 @@ public class GuiPad : GuiButton {
 		axis = new Vector2(Mathf.Clamp(d.x / h.x, -1f, 1f), Mathf.Clamp(d.y / h.y, -1f, 1f));
 	}
 
+	//controls hidden: the pad lets its finger go, as GuiButton.setActive(false) does
+	void OnDisable() {
+		Release();
+	}
+
 	//finger lifted, back to 0
 	public void Release() {
 		ResetButton();

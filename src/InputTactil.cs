@@ -11,14 +11,12 @@ public class InputTactil : MonoBehaviour {
 	}
 
 	public void UpdateMe(PlayerMove move) {
-		//every finger to the shown pads, hidden ones let go
+		//every finger to the shown pads; a hidden one has let go (GuiPad.OnDisable)
 		foreach (GuiPad pad in pads) {
-			if (!pad.gameObject.activeInHierarchy) {
-				pad.Release();
-				continue;
-			}
-			for (int i = 0; i < Input.touchCount; i++) {
-				pad.Track(Input.GetTouch(i));
+			if (pad.gameObject.activeInHierarchy) {
+				for (int i = 0; i < Input.touchCount; i++) {
+					pad.Track(Input.GetTouch(i));
+				}
 			}
 		}
 		move.MoveCharacter(gui.padCharPad.axis.x, gui.padCharPad.axis.y);

@@ -76,7 +76,7 @@ public class GarageTests : GameTest {
 		Play("mouse 100 100", "mousedown", "mouse 200 100", "mouseup");
 		Assert.Equal(4.8f, Vector3.Distance(Garage.transform.position, car), 2);
 		Assert.NotEqual(cam, Garage.transform.position);
-		Play("click PaintMenu.OnClickSelectTool 1", "set BrushSize 1", "click PaintMenu.OnBrushSizeChanged", "set redSlider 1",
+		Play("click PaintMenu.OnClickSelectTool 1", "set BrushSize 1", "set redSlider 1",
 			"mouse 640 360", "mousedown", "mouse 650 360", "mouseup");
 		Assert.Equal(Color.red, Pixel(0, 32, 32));
 		Assert.Contains("CanvasMenu", Play("click GarageSmash.OnClickBack", "wait 1"));
@@ -87,13 +87,13 @@ public class GarageTests : GameTest {
 	[Fact]
 	public void G6_FitPreviewAndUnlockTyres() {
 		Start();
-		Play("wait 1.2", "meet Character Car0", "click GarageSmash.OnClickPaint", "click GarageSmash.OnClickTire", "click TireMenu.OnClickTire 1");
+		Play("wait 1.2", "meet Character Car0", "click GarageSmash.OnClickPaint", "wait 1", "click GarageSmash.OnClickTire", "click TireMenu.OnClickTire 1");
 		Assert.Equal(1, PlayerPrefs.GetInt("car0-tire"));
 		Assert.Contains("UnlockBT, BuyBT", Play("click TireMenu.OnClickTire 3"));
 		Assert.True(Garage.allCars[0].allTires[3].activeSelf);
 		Play("click GarageSmash.OnClickBack", "wait 1");
 		Assert.True(Garage.allCars[0].allTires[1].activeSelf && !Garage.allCars[0].allTires[3].activeSelf);
-		string s = Play("click GarageSmash.OnClickPaint", "click GarageSmash.OnClickTire", "click TireMenu.OnClickTire 3", "click TireMenu.OnClickUnlockBT");
+		string s = Play("meet Character Car0", "click GarageSmash.OnClickPaint", "wait 1", "click GarageSmash.OnClickTire", "click TireMenu.OnClickTire 3", "click TireMenu.OnClickUnlockBT");
 		Assert.Contains("coins 40", s);
 		Assert.Contains("text textToast: Tire unlocked !", s);
 		Assert.Equal(3, PlayerPrefs.GetInt("car0-tire"));
@@ -102,7 +102,7 @@ public class GarageTests : GameTest {
 	[Fact]
 	public void G7_PickAndUnlockPlates() {
 		Start();
-		Play("wait 1.2", "meet Character Car0", "click GarageSmash.OnClickPaint", "click GarageSmash.OnClickPlate", "click PlateMenu.OnClickPlate 1");
+		Play("wait 1.2", "meet Character Car0", "click GarageSmash.OnClickPaint", "wait 1", "click GarageSmash.OnClickPlate", "click PlateMenu.OnClickPlate 1");
 		Assert.Equal(1, PlayerPrefs.GetInt("plate"));
 		string s = Play("click PlateMenu.OnClickPlate 3", "click PlateMenu.OnClickUnlockBT");
 		Assert.Contains("coins 20", s);
@@ -118,7 +118,7 @@ public class GarageTests : GameTest {
 	[Fact]
 	public void G8_CarMusicPausesBackgroundMusic() {
 		Start();
-		string s = Play("wait 1.2", "meet Character Car0", "click GarageSmash.OnClickPaint", "click GarageSmash.OnClickMusic", "click MusicMenu.OnClickPlate 2");
+		string s = Play("wait 1.2", "meet Character Car0", "click GarageSmash.OnClickPaint", "wait 1", "click GarageSmash.OnClickMusic", "click MusicMenu.OnClickPlate 2");
 		Assert.Contains("playing music2", s);
 		Assert.DoesNotContain("garage-music", s);
 		Assert.Equal(2, PlayerPrefs.GetInt("musiccar"));
@@ -131,8 +131,11 @@ public class GarageTests : GameTest {
 
 	[Fact]
 	public void G9_ChooseCharacter() {
-		Start();
-		Play("wait 1.2", "hold W 0.5", "click GarageSmash.OnClickCharacter", "wait 1");
+		StartWith("char-id", 2);
+		//left before the chooser shows: the saved character stays
+		Play("wait 1.2", "click GarageSmash.OnClickCharacter", "wait 0.3", "key Escape", "wait 1");
+		Assert.Equal(2, PlayerPrefs.GetInt("char-id"));
+		Play("hold W 0.5", "click GarageSmash.OnClickCharacter", "wait 1");
 		GameObject old = Config.MyCharacterGO;
 		Assert.Equal("OpenDoor", Garage.CanvasCharacter.GetComponent<CharacterMenu>().animDoor.triggers.Last());
 		Assert.Contains("CanvasCharacter", Play("click CharacterMenu.OnClickCharacter 3"));
@@ -177,19 +180,26 @@ public class GarageTests : GameTest {
 	[Fact]
 	public void G13_ResetSavedProgress() {
 		Start();
-		Play("wait 1.2", "meet Character Car1", "click GarageSmash.OnClickUnlock", "click GarageSmash.OnClickResetPlayerPref");
+		string s = Play("wait 1.2", "click DailyBonus.OnClickClose", "meet Character Car1", "click GarageSmash.OnClickUnlock", "click ConfirmClickButton.OnClick", "click ConfirmClickButton.OnYes");
 		Assert.Empty(PlayerPrefs.All);
-		Start();
-		Assert.Contains("CanvasCarLockedPrice", Play("meet Character Car1"));
+		Assert.Contains("coins 0,", s);
+		Assert.Contains("text textCoins: 0", s);
+		//back from the loading screen: the cleared progress and a new daily bonus, nothing kept in memory
+		s = Play("click GarageSmash.OnClickLoading", "key Escape", "wait 1.2", "meet Character Car1");
+		Assert.Contains("CanvasCarLockedPrice", s);
+		Assert.Equal(100, PlayerPrefs.GetInt("coins"));
 	}
 
-	[Theory]
-	[InlineData("Garage", "GarageSmash")]
-	[InlineData("FreeFlight", "Toast")]
-	public void G14_ToastHidesAfter4Seconds(string scene, string script) {
-		Start(scene);
-		Assert.Contains("text textToast: Hello", Play("click " + script + ".showToast Hello", "wait 3.8"));
+	[Fact]
+	public void G14_ToastHidesAfter4Seconds() {
+		StartWith("dailybonus", Today);
+		Assert.Contains("text textToast: You have not enough Coins", Play("meet Character Car1", "click GarageSmash.OnClickUnlock", "wait 3.8"));
 		Assert.DoesNotContain("Toast", Play("wait 0.2"));
+		Start("FreeFlight");
+		//the ad service's reward
+		Config.MyManageDialog.myLostGui.CallbackRewardFinish();
+		Assert.Contains("text textToast: You have got", Play("wait 3.8"));
+		Assert.DoesNotContain("Toast", Play("wait 0.25"));
 	}
 
 	[Fact]
@@ -217,6 +227,18 @@ public class GarageTests : GameTest {
 		double daysAgo = (DateTime.UtcNow - new DateTime(2015, 1, 1)).TotalSeconds - value * 86400;
 		StartWith(key, key == "secfirstlaunch" ? daysAgo.ToString() : value);
 		Assert.Contains(shows, Play("meet Character " + car));
+	}
+
+	[Fact]
+	public void StartPressesOnlyShownInteractableButtons() {
+		Start();
+		string s = Play("wait 1.2", "click DailyBonus.OnClickClose", "meet Character Car2", "click GarageSmash.OnClickUnlock");
+		Assert.Contains("no shown button calls GarageSmash.OnClickUnlock", s);
+		Assert.Contains("coins 100,", s);
+		Assert.False(PlayerPrefs.HasKey("car-2"));
+		s = Play("part Character Car2", "meet Character Car0", "click GarageSmash.OnClickPaint", "wait 1", "click PaintMenu.OnClickMainTexture 2");
+		Assert.Contains("no shown button calls PaintMenu.OnClickMainTexture 2", s);
+		Assert.False(PlayerPrefs.HasKey("car0-texture"));
 	}
 
 	[Theory]
@@ -248,6 +270,17 @@ public class GarageTests : GameTest {
 		Assert.Contains("txtSelectTool: Texture", Play("wait 1.2", "meet Character Car0", "click GarageSmash.OnClickPaint", "wait 1", "click PaintMenu.OnClickSelectTool -1"));
 		Assert.Contains("txtSelectTool: Repaint", Play(Enumerable.Repeat("click PaintMenu.OnClickSelectTool 1", 6).ToArray()));
 		Assert.Contains("txtSelectTool: Effect", Play("click PaintMenu.OnClickSelectTool -1"));
+	}
+
+	[Fact]
+	public void PaintAndTurnByFingerOnAndroid() {
+		Start(android: true);
+		Play("wait 1.2", "meet Character Car0", "click GarageSmash.OnClickPaint", "wait 1");
+		Vector3 cam = Garage.transform.position;
+		Play("touch 0 100 100 began", "touch 0 200 100 moved", "touch 0 200 100 ended");
+		Assert.NotEqual(cam, Garage.transform.position);
+		Play("click PaintMenu.OnClickSelectTool 1", "touch 0 640 360 began", "touch 0 650 360 moved", "touch 0 650 360 ended");
+		Assert.Equal(Color.white, Pixel(0, 32, 32));
 	}
 
 	[Fact]
@@ -294,6 +327,7 @@ public class GarageTests : GameTest {
 	public void UtilsFormats() {
 		Assert.Equal("999", Utils.FormatSpaceNumber(999));
 		Assert.Equal("1 234 567", Utils.FormatSpaceNumber(1234567));
+		Assert.Equal("123 456 789", Utils.FormatSpaceNumber(123456789));
 		Assert.Equal("-12 345", Utils.FormatSpaceNumber(-12345));
 		Assert.Equal("01:05.<size=35>43</size>", Utils.FormatSeconds(65.432f, 35));
 	}

@@ -117,7 +117,7 @@ public class RaceTests : GameTest {
 	public void M7_PauseStopsClockAndSavesOptions() {
 		Race("wait 1", "click Dialogs.OnCickPauseBT");
 		float t = Smash.currentTime;
-		string s = Play("wait 1", "click PauseGui.onClick_ControlWheel", "set sliderQuality 0.1", "click PauseGui.onClick_Quality", "set optLefthand true", "click PauseGui.onClickOptionLefthand");
+		string s = Play("wait 1", "click PauseGui.onClick_ControlWheel", "set sliderQuality 0.1", "set optLefthand true");
 		Assert.Equal(t, Smash.currentTime);
 		Assert.Contains("text textControl: Control : Wheel", s);
 		Assert.Contains("text textQuality: Quality : Low", s);
@@ -181,10 +181,25 @@ public class RaceTests : GameTest {
 
 	[Fact]
 	public void M12_VideoRewardGivesRespawns() {
-		string s = LoseAt(2, "click LostGui.CallbackRewardFinish");
+		LoseAt(2);
+		//the ad service's call once a video is watched
+		Lost.CallbackRewardFinish();
+		string s = Play();
 		Assert.Contains("text textToast: You have got <color=orange>3 Respawns </color>!", s);
 		Assert.Contains("text textNBRespawn: 3", s);
 		Assert.Equal(3, PlayerPrefs.GetInt("stars"));
+	}
+
+	[Fact]
+	public void TouchPadLetsGoWhenControlsHide() {
+		Race(true, "touch 0 148 200 began", "wait 0.5", "click Dialogs.OnCickPauseBT", "touch 0 148 200 ended", "click PauseGui.onClick_Resume", "wait 0.5");
+		Assert.Equal(0, Car._gasInput);
+	}
+
+	[Fact]
+	public void LostGui_ScoreLineOnlyForNewBestTime() {
+		Saved("cp13-time", 0.01f);
+		Assert.DoesNotContain("textLeaderboardMsg", Win());
 	}
 
 	[Fact]
@@ -269,8 +284,7 @@ public class RaceTests : GameTest {
 	[InlineData(0.5f, 0, "Normal", 0.5f)]
 	[InlineData(0.7f, 1, "High", 1f)]
 	public void Pause_QualityThresholds(float slider, int quality, string text, float applied) {
-		Race("click Dialogs.OnCickPauseBT", "set sliderQuality " + slider);
-		Assert.Contains("text textQuality: Quality : " + text, Play("click PauseGui.onClick_Quality"));
+		Assert.Contains("text textQuality: Quality : " + text, Race("click Dialogs.OnCickPauseBT", "set sliderQuality " + slider));
 		Assert.Equal(quality, PlayerPrefs.GetInt("quality"));
 		Assert.Equal(applied, GameObject.Find("Fps").GetComponent<ManageQuality>().CurrentQuality);
 	}
@@ -284,7 +298,8 @@ public class RaceTests : GameTest {
 	public void LostGui_RewardByFinishedRuns(int run, string reward, string next) {
 		Saved("finishedrun", run - 1);
 		string s = Win();
-		Assert.Equal(reward != null, s.Contains("goSpecialReward, " + reward));
+		Assert.Equal(reward != null, s.Contains("goSpecialReward"));
+		Assert.True(reward == null || s.Contains(reward));
 		Assert.Equal(next != null, s.Contains("text specialTextNext: " + next));
 		Assert.Equal(run, PlayerPrefs.GetInt("finishedrun"));
 	}

@@ -28,11 +28,11 @@ namespace UnityEngine {
 		//builds the scene's objects with the start's builder, then wakes them in creation order
 		public static void LoadScene(string sceneName) {
 			unloading = true;
-			foreach (MonoBehaviour mb in Behaviours().Where(b => b.live && !b.gameObject.kept)) {
+			foreach (MonoBehaviour mb in Behaviours().Where(b => b.live)) {
 				mb.live = false;
 				Call(mb, "OnDisable");
 			}
-			foreach (GameObject g in objects.Where(g => !g.kept).ToList()) {
+			foreach (GameObject g in objects.ToList()) {
 				g.destroyed = true;
 				g.components.ForEach(c => c.destroyed = true);
 				objects.Remove(g);

@@ -13,11 +13,11 @@ namespace UnityEngine {
 	public struct Touch {
 		public int fingerId;
 		public Vector2 position;
-		public Vector2 deltaPosition;
 		public TouchPhase phase;
 	}
 
-	//the start presses keys, buttons and touches; a press lasts until released, "down" and "up" one frame
+	//the start presses keys, buttons and touches; a press lasts until released, "down" and "up" one frame;
+	//the first finger on the screen also moves and presses the mouse, as Unity simulates the mouse with touches by default
 	public static class Input {
 		static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
 		static readonly bool[] mouseHeld = new bool[3], mouseDown = new bool[3], mouseUp = new bool[3];
@@ -53,9 +53,19 @@ namespace UnityEngine {
 			if (i < 0) {
 				touchList.Add(touch);
 			} else {
-				touch.deltaPosition = position - touchList[i].position;
 				touchList[i] = touch;
 			}
+			if (touchList[0].fingerId == fingerId) {
+				mousePosition = position;
+				SetMouseButton(0, phase != TouchPhase.Ended && phase != TouchPhase.Canceled);
+			}
+		}
+		//nothing held any more
+		public static void ResetInputAxes() {
+			held.Clear();
+			Array.Clear(mouseHeld, 0, 3);
+			touchList.Clear();
+			EndFrame();
 		}
 		internal static void EndFrame() {
 			down.Clear();

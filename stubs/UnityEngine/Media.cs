@@ -79,8 +79,7 @@ namespace UnityEngine {
 
 	public class Sprite : Object {
 		public Texture2D texture { get; private set; }
-		public Rect rect { get; private set; }
-		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit) => new Sprite { texture = texture, rect = rect, name = texture ? texture.name : "" };
+		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit) => new Sprite { texture = texture, name = texture ? texture.name : "" };
 	}
 
 	public class AudioClip : Object { }
@@ -95,7 +94,6 @@ namespace UnityEngine {
 			isPlaying = false;
 			time = 0;
 		}
-		public void Pause() => isPlaying = false;
 	}
 
 	public static class AudioListener {
@@ -113,7 +111,6 @@ namespace UnityEngine {
 	public class GUITexture : Behaviour {
 		public Rect pixelInset;
 		public Color color;
-		public Texture texture;
 	}
 
 	public class Canvas : Behaviour {
@@ -122,7 +119,7 @@ namespace UnityEngine {
 
 	public class Camera : Behaviour {
 		public static Camera main => EngineLoop.Objects.Where(g => g.activeInHierarchy).Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c && c.enabled);
-		public Ray ScreenPointToRay(Vector3 position) => new Ray { origin = transform.position, screenPoint = position };
+		public Ray ScreenPointToRay(Vector3 position) => new Ray { screenPoint = position };
 	}
 
 	public class Collider : Component {
@@ -130,14 +127,11 @@ namespace UnityEngine {
 	}
 
 	public struct Ray {
-		public Vector3 origin;
 		internal Vector2 screenPoint;
 	}
 
 	public struct RaycastHit {
-		public Collider collider;
 		public Vector2 textureCoord;
-		public Transform transform => collider.transform;
 	}
 
 	public static class Physics {
@@ -153,7 +147,7 @@ namespace UnityEngine {
 			if (!c || u < 0 || u > 1 || v < 0 || v > 1) {
 				return false;
 			}
-			hit = new RaycastHit { collider = c, textureCoord = new Vector2(u, v) };
+			hit = new RaycastHit { textureCoord = new Vector2(u, v) };
 			return true;
 		}
 

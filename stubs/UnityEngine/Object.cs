@@ -53,6 +53,8 @@ namespace UnityEngine {
 								}
 							}
 							f.SetValue(c, b);
+						} else if (v is Events.UnityEvent e) {
+							f.SetValue(c, e.Copy(o => map.TryGetValue(o, out Object m) ? m : o));
 						}
 					}
 				}
@@ -68,7 +70,6 @@ namespace UnityEngine {
 			var copy = new GameObject(source.name);
 			copy.activeSelf = source.activeSelf;
 			copy.layer = source.layer;
-			copy.tag = source.tag;
 			map[source] = copy;
 			foreach (Component c in source.components) {
 				Component clone = c is Transform ? copy.transform : (Component)c.MemberwiseClone();
@@ -116,22 +117,16 @@ namespace UnityEngine {
 				obj.destroyed = true;
 			}
 		}
-		public static void DontDestroyOnLoad(Object obj) {
-			(obj is GameObject g ? g : (obj as Component).gameObject).kept = true;
-		}
 	}
 
 	public class GameObject : Object {
 		internal readonly List<Component> components = new List<Component>();
-		internal bool kept;
 		public readonly Transform transform;
 		public int layer;
-		public string tag = "Untagged";
 		public bool activeSelf { get; internal set; } = true;
 
 		internal bool prefab;
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) {
 			this.name = name;
 			transform = new RectTransform { gameObject = this };
@@ -187,10 +182,8 @@ namespace UnityEngine {
 		public GameObject gameObject { get; internal set; }
 		public Transform transform => gameObject.transform;
 		public override string name { get => gameObject.name; set => gameObject.name = value; }
-		public string tag => gameObject.tag;
 		public T GetComponent<T>() => gameObject.GetComponent<T>();
 		public Component GetComponent(Type type) => gameObject.GetComponent(type);
-		public T[] GetComponents<T>() => gameObject.GetComponents<T>();
 		public T GetComponentInChildren<T>() => gameObject.GetComponentInChildren<T>();
 		public T GetComponentInParent<T>() => gameObject.GetComponentInParent<T>();
 	}
