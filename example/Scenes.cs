@@ -22,7 +22,8 @@ public static class Scenes {
 		["txtLoading"] = "CanvasLoading", ["textLDBestTime"] = "CanvasLoading", ["textLDBestCP"] = "CanvasLoading", ["textLDCoins"] = "CanvasLoading",
 		["textLDRespawn"] = "CanvasLoading", ["textLDLeaderboard"] = "CanvasLoading", ["txtLDInOneGO"] = "CanvasLoading", ["txtLDWorldRank"] = "CanvasLoading", ["txtTips"] = "CanvasLoading",
 		["goSpecialCar"] = "goSpecialReward", ["goSpecialTexture"] = "goSpecialReward", ["specialTextNext"] = "goSpecialReward",
-		["btRespawn"] = "goLost", ["goBuy"] = "goLost", ["goImageAdd"] = "goLeaderboardHighScore", ["imgLeaderboardHighscore"] = "goLeaderboardHighScore",
+		["btRespawn"] = "goLost", ["goBuy"] = "goLost", ["textRespawnCP"] = "goLost", ["textNBRespawn"] = "goLost", ["textNBRespawnWatch"] = "goBuy",
+		["goImageAdd"] = "goLeaderboardHighScore", ["imgLeaderboardHighscore"] = "goLeaderboardHighScore",
 		["btLeaderboardHighscore"] = "goLeaderboardHighScore", ["textLeaderboardMsg"] = "goLeaderboardHighScore",
 		["btYes"] = "goBox", ["btNo"] = "goBox",
 		["textQuality"] = "PauseUI", ["textControl"] = "PauseUI", ["btRetryingMission"] = "PauseUI", ["imgCtrlButton"] = "PauseUI",
@@ -125,6 +126,7 @@ public static class Scenes {
 		//the buttons of each screen and panel, and what they call
 		FillEmpty(EngineLoop.Objects);
 		Wire(Go("BtClose", garage.CanvasDailyBonus.transform), garage.CanvasDailyBonus, "OnClickClose");
+		Wire(Go("BtMenu", garage.CanvasMenu.transform), garage, "OnClickMenu");
 		Wire(Go("BtCharacter", garage.CanvasMenu.transform), garage, "OnClickCharacter");
 		Wire(Go("BtShop", garage.CanvasMenu.transform), garage, "OnClickBuyShow");
 		Wire(garage.btLeaderboard.gameObject, garage, "OnClickLeaderboard");
@@ -247,6 +249,7 @@ public static class Scenes {
 		PauseGui pause = manage.pauseMenu;
 		LostGui lost = manage.myLostGui;
 		Wire(pause.gameObject, manage, "OnCickPauseBT");
+		Wire(Go("BtGarage", manage.CanvasUI.transform), manage, "OnCickGarageBT");
 		Wire(manage.GetInCar, manage, "OnClickGetInCar");
 		Wire(manage.GetOutCar, manage, "OnClickGetOutCar");
 		Wire(Go("BtResume", manage.PauseUI.transform), pause, "onClick_Resume");
@@ -259,8 +262,10 @@ public static class Scenes {
 		Wire(pause.sliderQuality.gameObject, pause, "onClick_Quality");
 		Wire(pause.optLefthand.gameObject, pause, "onClickOptionLefthand");
 		Wire(Go("BtRetry", manage.LostUI.transform), lost, "onClick_Retry");
+		Wire(Go("BtHome", manage.LostUI.transform), lost, "onClick_Home");
 		Wire(lost.btRespawn.gameObject, lost, "onClick_UseRespawn");
 		Wire(Go("BtBuy", lost.goBuy.transform), lost, "OnClickBuy");
+		Wire(Go("BtWatchVideo", lost.goBuy.transform), lost, "onClick_WatchVideo");
 		Wire(lost.btLeaderboardHighscore.gameObject, lost, "onClick_HisgscoreBT");
 		Wire(lost.btLeaderboardShow.gameObject, lost, "onClick_Leaderboard");
 		Wire(lost.btAchivementShow.gameObject, lost, "onClick_Achivement");

@@ -191,6 +191,14 @@ public class RaceTests : GameTest {
 	}
 
 	[Fact]
+	public void M13_HomeAfterWinOpensGarageWithCoinsWon() {
+		Assert.DoesNotContain("textRespawnCP", Win());
+		string s = Play("click LostGui.onClick_Home", "wait 0.5");
+		Assert.Contains("scene Garage, step 7", s);
+		Assert.Contains("text textCoins: 130", s);
+	}
+
+	[Fact]
 	public void TouchPadLetsGoWhenControlsHide() {
 		Race(true, "touch 0 148 200 began", "wait 0.5", "click Dialogs.OnCickPauseBT", "touch 0 148 200 ended", "click PauseGui.onClick_Resume", "wait 0.5");
 		Assert.Equal(0, Car._gasInput);
