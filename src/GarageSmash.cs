@@ -372,6 +372,12 @@ public class GarageSmash : MonoBehaviour {
 				tmpCountSec -= 1;
 				TimeLeft --;
 			}
+			if (TimeLeft <= 0) {
+				//time is over : the car is ready
+				CalculUnlockTime = false;
+				CanvasCarLockedTime.SetActive (false);
+				CanvasCarReady.SetActive (true);
+			}
 			TimeSpan timeLeft = TimeSpan.FromSeconds(TimeLeft);
 			txtTimeUnlock.text = string.Format("{0}h {1:D2}m {2:D2}s", (int)timeLeft.TotalHours, timeLeft.Minutes, timeLeft.Seconds);
 		}
@@ -402,9 +408,11 @@ public class GarageSmash : MonoBehaviour {
 		if(admobController != null) {
 			admobController.hideAd();
 		}
-		//abort play and return to menu
-		loadingLevel.allowSceneActivation = true;
-		loadingLevel = null;
+		//abort play and return to menu (after Go the level is already let go)
+		if (loadingLevel != null) {
+			loadingLevel.allowSceneActivation = true;
+			loadingLevel = null;
+		}
 		SceneManager.LoadScene ("Garage");
 	}
 
@@ -891,6 +899,7 @@ public class GarageSmash : MonoBehaviour {
 		CanvasCarLockedPrice.SetActive (false);
 		CanvasCarLockedTime.SetActive (false);
 		CanvasCarLockedRun.SetActive (false);
+		CalculUnlockTime = false;
 		//was unlocked before ?
 		int isUnlocked = PlayerPrefs.GetInt ("car-"+currentCar.ID, 0);
 		//special way to unlock : wait
