@@ -28,10 +28,10 @@ public class GarageSmash : MonoBehaviour {
 	[Header("CAMERA")]
 	public Transform CustomArmature;
 	public Vector3 CustumView_Paint = new Vector3(0f, 135f, 0f);
-	public UnityEngine.UI.Button viewMoveTireBT;
-	public UnityEngine.UI.Button viewMovePlateBT;
-	public UnityEngine.UI.Button viewMovePaintBT;
-	public UnityEngine.UI.Button viewMoveMusicBT;
+	public Button viewMoveTireBT;
+	public Button viewMovePlateBT;
+	public Button viewMovePaintBT;
+	public Button viewMoveMusicBT;
 	public Transform CustumView_Tire;
 	public Transform CustumView_TireLook;
 	public Transform CustumView_Plate;
@@ -64,19 +64,19 @@ public class GarageSmash : MonoBehaviour {
 	public Button btLeaderboard;
 	
 	[Header("LOADING")]
-	public UnityEngine.GameObject BtGo;
-	public UnityEngine.GameObject BtLoading;
-	public UnityEngine.GameObject BtHome;
-	public UnityEngine.GameObject BtPleasewait;
-	public UnityEngine.UI.Text txtLoading;
-	public UnityEngine.UI.Text textLDBestTime;
-	public UnityEngine.UI.Text textLDBestCP;
-	public UnityEngine.UI.Text textLDCoins;
-	public UnityEngine.UI.Text textLDRespawn;
-	public UnityEngine.UI.Text textLDLeaderboard;
-	public UnityEngine.UI.Text txtLDInOneGO;
-	public UnityEngine.UI.Text txtLDWorldRank;
-	public UnityEngine.UI.Text txtTips;
+	public GameObject BtGo;
+	public GameObject BtLoading;
+	public GameObject BtHome;
+	public GameObject BtPleasewait;
+	public Text txtLoading;
+	public Text textLDBestTime;
+	public Text textLDBestCP;
+	public Text textLDCoins;
+	public Text textLDRespawn;
+	public Text textLDLeaderboard;
+	public Text txtLDInOneGO;
+	public Text txtLDWorldRank;
+	public Text txtTips;
 
 	[Header("REALTIME")]
 	public bool buyActive;
@@ -146,7 +146,7 @@ public class GarageSmash : MonoBehaviour {
 		string strTime = PlayerPrefs.GetString ("secfirstlaunch", "0");
 		TimeFirstLaunch = double.Parse (strTime);
 		if (TimeFirstLaunch == 0) {
-			TimeSpan t = DateTime.UtcNow - new System.DateTime (2015, 1, 1);
+			TimeSpan t = DateTime.UtcNow - new DateTime (2015, 1, 1);
 			TimeFirstLaunch = t.TotalSeconds;
 			PlayerPrefs.SetString ("secfirstlaunch", TimeFirstLaunch.ToString ());
 			PlayerPrefs.Save ();
@@ -229,7 +229,7 @@ public class GarageSmash : MonoBehaviour {
 		}
 	}
 
-	public void showToast(String msg) {
+	public void showToast(string msg) {
 		countToast = 4f;
 		textToast.text = msg;
 		textToast.transform.parent.gameObject.SetActive (true);
@@ -904,7 +904,7 @@ public class GarageSmash : MonoBehaviour {
 		int isUnlocked = PlayerPrefs.GetInt ("car-"+currentCar.ID, 0);
 		//special way to unlock : wait
 		if (currentCar.TimeToUnlockDay > 0 && !Config.UNLOCKALL) {
-			TimeSpan t = DateTime.UtcNow - new System.DateTime (2015, 1, 1);
+			TimeSpan t = DateTime.UtcNow - new DateTime (2015, 1, 1);
 			TimeNow = t.TotalSeconds;
 			//how much second pass ?
 			TimeLeft = (TimeNow - TimeFirstLaunch);
