@@ -158,7 +158,7 @@ public class MissionSmash : MonoBehaviour {
 			}
 		}
 		
-		goAdditionalCurrentCheck = (GameObject)Instantiate(allAddCP[CurrentCheck.CP-1]);
+		goAdditionalCurrentCheck = Instantiate(allAddCP[CurrentCheck.CP-1]);
 
 		Config.myMissionManager.SpawnCarCP(CurrentCheck.Spawn);
 		if(CurrentCheck.MaxSpeed > 0)
@@ -194,7 +194,7 @@ public class MissionSmash : MonoBehaviour {
 		{
 			DestroyImmediate(Config.MyCharacterGO);
 		}
-		Vector3 posBesideCar = new Vector3 (Config.MyPlayer.interactionCar.interactionStartCollider.transform.position.x, Config.MyPlayer.interactionCar.interactionStartCollider.transform.position.y, Config.MyPlayer.interactionCar.interactionStartCollider.transform.position.z);
+		Vector3 posBesideCar = Config.MyPlayer.interactionCar.interactionStartCollider.transform.position;
 		
 		
 		
@@ -284,8 +284,7 @@ public class MissionSmash : MonoBehaviour {
 			PlayerPrefs.SetFloat("cp"+CurrentCheck.CP+"-time",currentTime);
 		}
 		//coins
-		int addCoins;
-		addCoins = CurrentCheck.Coins;
+		int addCoins = CurrentCheck.Coins;
 		Config.COINS += addCoins;
 		PlayerPrefs.SetInt("coins", Config.COINS);
 		
@@ -349,7 +348,7 @@ public class MissionSmash : MonoBehaviour {
 				Destroy(goAdditionalCurrentCheck);
 			}
 			
-			goAdditionalCurrentCheck = (GameObject)Instantiate(allAddCP[CurrentCheck.CP-1]);
+			goAdditionalCurrentCheck = Instantiate(allAddCP[CurrentCheck.CP-1]);
 			
 			if(CurrentCheck.MaxSpeed > 0)
 			{
