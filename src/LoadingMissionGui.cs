@@ -15,8 +15,8 @@ public class LoadingMissionGui : MonoBehaviour {
 	public GameObject BtGo;
 	public GameObject BtLoading;
 	float countLoading = 0;
-	float countLoading2 = 0;
-	int StepLoading = 0;
+	float countLoadingLabel = 0;
+	int StepLoadingLabel = 0;
 
 	private AdmobController admobController;
 
@@ -28,39 +28,39 @@ public class LoadingMissionGui : MonoBehaviour {
 	void Update()
 	{
 		countLoading += Time.deltaTime;
-		countLoading2 += Time.deltaTime;
+		countLoadingLabel += Time.deltaTime;
 
-		if(countLoading2 > 0.2f)
+		if(countLoadingLabel > 0.2f)
 		{
-			countLoading2 = 0;
-			if(StepLoading == 0)
+			countLoadingLabel = 0;
+			if(StepLoadingLabel == 0)
 			{
 				Loading.text = "LOADING";
 			}
-			else if(StepLoading == 1)
+			else if(StepLoadingLabel == 1)
 			{
 				Loading.text = "LOADING.";
 			}
-			else if(StepLoading == 2)
+			else if(StepLoadingLabel == 2)
 			{
 				Loading.text = "LOADING..";
 			}
-			else if(StepLoading == 3)
+			else if(StepLoadingLabel == 3)
 			{
 				Loading.text = "LOADING...";
 			}
-			else if(StepLoading == 4)
+			else if(StepLoadingLabel == 4)
 			{
 				Loading.text = "LOADING..";
 			}
-			else if(StepLoading == 5)
+			else if(StepLoadingLabel == 5)
 			{
 				Loading.text = "LOADING.";
 			}
-			StepLoading ++;
-			if(StepLoading > 5)
+			StepLoadingLabel ++;
+			if(StepLoadingLabel > 5)
 			{
-				StepLoading = 0;
+				StepLoadingLabel = 0;
 			}
 		}
 		if(countLoading >= 3.8f || Config.NOADS)
@@ -161,8 +161,8 @@ public class LoadingMissionGui : MonoBehaviour {
 				countLoading = 999;
 			}
 			
-			countLoading2 = 0;
-			StepLoading = 0;
+			countLoadingLabel = 0;
+			StepLoadingLabel = 0;
 			BtGo.SetActive(false);
 			BtLoading.SetActive(true);
 			this.enabled = true;

@@ -36,7 +36,7 @@ public class MusicMenu : MonoBehaviour {
 			BuyBT.SetActive (false);
 
 			ChangeMusic (allPlates [SelectedPlate].ID);
-			SavePlate ();
+			SaveMusic ();
 		}
 		else {
 			UnlockBT.SetActive (true);
@@ -70,7 +70,7 @@ public class MusicMenu : MonoBehaviour {
 			BuyBT.SetActive (false);
 
 			RefreshUI ();
-			SavePlate ();
+			SaveMusic ();
 
 			Config.MyGarage.showToast ("Music unlocked !");
 		}
@@ -80,7 +80,7 @@ public class MusicMenu : MonoBehaviour {
 	}
 	
 
-	void SavePlate ()
+	void SaveMusic ()
 	{
 		PlayerPrefs.SetInt ("musiccar", SelectedPlate);
 		PlayerPrefs.Save ();

@@ -81,7 +81,7 @@ public class PaintMenu : MonoBehaviour {
 		myTexturePainter.gameObject.SetActive (true);
 		myTexturePainter.Init ();
 		FilePathTexture = Application.persistentDataPath + "/car" + infoCar.ID + ".jpg";
-		myTexturePainter.baseMaterial.mainTexture = (infoCar.BodyTexture.mainTexture);
+		myTexturePainter.baseMaterial.mainTexture = infoCar.BodyTexture.mainTexture;
 		infoCar.BodyTexture.mainTexture = myTexturePainter.canvasTexture;
 		BrushSize.value = defautlBrushSize;
 		DecalSize.value = defautlDecalSize;
@@ -90,8 +90,8 @@ public class PaintMenu : MonoBehaviour {
 		OnDecalRotationChanged ();
 		OnBrushSizeChanged ();
 
-		int cp = PlayerPrefs.GetInt ("finishedrun", 0);
-		textBestCP.text = "FINISHED RUN : <color=orange>" + cp.ToString () + "x</color>";
+		int finishedRun = PlayerPrefs.GetInt ("finishedrun", 0);
+		textBestCP.text = "FINISHED RUN : <color=orange>" + finishedRun.ToString () + "x</color>";
 
 		mainTexture1.sprite = CreateSpriteFromTexture (Config.MyGarage.allBodyTextures[infoCar.ID*5+0]);
 		mainTexture2.sprite = CreateSpriteFromTexture (Config.MyGarage.allBodyTextures[infoCar.ID*5+1]);
@@ -99,7 +99,7 @@ public class PaintMenu : MonoBehaviour {
 		mainTexture4.sprite = CreateSpriteFromTexture (Config.MyGarage.allBodyTextures[infoCar.ID*5+3]);
 		mainTexture5.sprite = CreateSpriteFromTexture (Config.MyGarage.allBodyTextures[infoCar.ID*5+4]);
 		
-		if (cp >= 2 || Config.UNLOCKALL) {
+		if (finishedRun >= 2 || Config.UNLOCKALL) {
 			mainTextureBT3.interactable = true;
 			mainTextureBT4.interactable = true;
 		}
@@ -107,7 +107,7 @@ public class PaintMenu : MonoBehaviour {
 			mainTextureBT3.interactable = false;
 			mainTextureBT4.interactable = false;
 		}
-		if (cp >= 4 || Config.UNLOCKALL) {
+		if (finishedRun >= 4 || Config.UNLOCKALL) {
 			mainTextureBT5.interactable = true;
 		}
 		else {
