@@ -133,13 +133,13 @@ public class PauseGui : MonoBehaviour {
 
 	public void onClick_Quality(){
 		float quality = sliderQuality.value;
-		if (quality < 0.33333334f) {
+		if (quality < 1f / 3f) {
 			Config.Quality = -1;
 			myQuality.SetQuality (0f);
 			PlayerPrefs.SetInt ("quality", Config.Quality);
 			PlayerPrefs.Save ();
 			textQuality.text = "Quality : Low";
-		} else if (quality > 0.6666667f) {
+		} else if (quality > 2f / 3f) {
 			Config.Quality = 1;
 			myQuality.SetQuality (1f);
 			PlayerPrefs.SetInt ("quality", Config.Quality);
